@@ -10,7 +10,7 @@ namespace ConsoleApplication1
     /// <summary>
     /// 文本文件操作辅助器，提供同步操作，写锁等功能
     /// </summary>
-    public class FileHelper
+    public class FileHelper : IFileHelper
     {
         private static string root;
         private static object locker;
@@ -116,6 +116,41 @@ namespace ConsoleApplication1
             // Same trimming as Delete, so "./img/x.png" becomes "img\x.png".
             url = url.TrimStart('/', '.', '\\');
             return url.Replace('/', '\\');
+        }
+
+        // IFileHelper：登记进度的实例调用，都落在同一个进度记录 root 上
+        string IFileHelper.Name
+        {
+            get { return System.IO.Path.GetFileName(root); }
+        }
+        string IFileHelper.Path
+        {
+            get { return root; }
+        }
+        string IFileHelper.Read()
+        {
+            return ReadSynUnicode();
+        }
+        string IFileHelper.Read(int line)
+        {
+            lock (locker)
+            {
+                try
+                {
+                    if (!Exist(root))
+                        CreateFile(root);
+                    // A line past the end fails like any other read, as an empty string.
+                    return File.ReadAllLines(root, Encoding.UTF8)[line];
+                }
+                catch (Exception)
+                {
+                    return "";
+                }
+            }
+        }
+        void IFileHelper.Write(string txt)
+        {
+            WriteSynUnicode(txt);
         }
     }
 }
