@@ -82,9 +82,6 @@ namespace ConsoleApplication1
                     writer.Write(txt);
                     writer.Flush();
                 }
-                catch (Exception)
-                {
-                }
                 finally
                 {
                     if (writer != null)

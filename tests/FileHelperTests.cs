@@ -53,7 +53,7 @@ namespace ConsoleApplication1
             Directory.CreateDirectory(helper.Path);
             Assert.Equal("", helper.Read());
             Assert.Equal("", helper.Read(0));
-            helper.Write("1");
+            Assert.Throws<UnauthorizedAccessException>(() => helper.Write("1"));
         }
 
         [Fact]
