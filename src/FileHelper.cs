@@ -17,10 +17,7 @@ namespace ConsoleApplication1
 
         static FileHelper()
         {
-            root = @"c:\log\counter.txt";
             locker = new object();
-            // The second assignment overrides the first, so reads and writes always use
-            // syn_counter.txt.
             root = @"c:\log\syn_counter.txt";
         }
         public static string ReadSynUnicode()//本次增加同步机制
