@@ -93,7 +93,7 @@ namespace ConsoleApplication1
         public static bool Delete(string filepath)
         {
             if (!File.Exists(filepath)) return false;
-            System.IO.File.Delete(filepath);
+            File.Delete(filepath);
             return true;
         }
         public static bool Delete(string serverpath, string relativepath)
@@ -115,7 +115,7 @@ namespace ConsoleApplication1
         // IFileHelper：登记进度的实例调用，都落在同一个进度记录 root 上
         string IFileHelper.Name
         {
-            get { return System.IO.Path.GetFileName(root); }
+            get { return Path.GetFileName(root); }
         }
         string IFileHelper.Path
         {
